@@ -1,0 +1,9 @@
+namespace RenraTro.SurvivalEndlessGame.Buttons
+{
+    public enum ESceneToLoad
+    {
+        MainMenu,
+        Map,
+        CurrentMap
+    }
+}

@@ -1,0 +1,38 @@
+using MoreMountains.Tools;
+
+namespace RenraTro.SurvivalEndlessGame.Events
+{
+    public struct CharacterStaminaEvent
+    {
+        public CharacterStamina TargetStamina;
+        public float ChangeAmount;
+        public CharacterStaminaEventTypes EventType;
+        static CharacterStaminaEvent e;
+
+        public CharacterStaminaEvent(CharacterStamina character, float changeAmount, CharacterStaminaEventTypes eventType)
+        {
+            TargetStamina = character;
+            ChangeAmount = changeAmount;
+            EventType = eventType;
+        }
+
+        public static void Trigger(CharacterStamina character, float value, CharacterStaminaEventTypes eventType)
+        {
+            e.TargetStamina = character;
+            e.ChangeAmount = value;
+            e.EventType = eventType;
+            
+            MMEventManager.TriggerEvent(e);
+        }
+    }
+
+    public enum CharacterStaminaEventTypes
+    {
+        StaminaAddRequest,
+        StaminaReduceRequest,
+        StaminaContinouslyReduceStartRequest,
+        StaminaContinouslyStopRequest,
+        RecoveryStarted,
+        RecoveryStopped
+    }
+}
