@@ -1,4 +1,3 @@
-using DamageNumbersPro;
 using MoreMountains.Tools;
 using MoreMountains.TopDownEngine;
 using RenraTro.SurvivalEndlessGame.UI;
