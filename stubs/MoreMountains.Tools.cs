@@ -74,7 +74,6 @@ namespace MoreMountains.Tools
     public class MMStateMachine<T> where T : struct
     {
         public T CurrentState { get; protected set; }
-        public void ChangeState(T newState) => CurrentState = newState;
     }
 
     public static class MMDebug
