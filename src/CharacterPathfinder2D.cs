@@ -177,10 +177,10 @@ namespace RenraTro.SurvivalEndlessGame
 				UnityEngine.AI.NavMesh.CalculatePath(startingNavmeshPosition, _lastValidTargetPosition, -1, AgentPath);
 			}
 
-			// At most Waypoints.Length corners are filled, so a full array may be cut short; e.g.
-			// 5 of 5 filled grows the array to 10 and the corners are read again.
+			// At most Waypoints.Length corners are filled, so while the array comes back full it
+			// grows by five and the corners are read again; e.g. 5 of 5 filled grows it to 10.
 			_waypoints = AgentPath.GetCornersNonAlloc(Waypoints);
-			if (_waypoints >= Waypoints.Length)
+			while (_waypoints >= Waypoints.Length)
 			{
 				Array.Resize(ref Waypoints, _waypoints + 5);
 				_waypoints = AgentPath.GetCornersNonAlloc(Waypoints);
