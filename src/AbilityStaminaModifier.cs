@@ -14,7 +14,7 @@ namespace RenraTro.SurvivalEndlessGame
 
         protected virtual void OnValidate()
         {
-            if (staminaComponent is null)
+            if (staminaComponent == null)
             {
                 staminaComponent = GetComponentInParent<CharacterStamina>();
             }

@@ -16,7 +16,7 @@ namespace RenraTro.SurvivalEndlessGame
 
         private void OnValidate()
         {
-            if(buttonComponent is null)
+            if(buttonComponent == null)
             {
                 buttonComponent = GetComponent<Button>();
             }

@@ -17,7 +17,7 @@ namespace RenraTro.SurvivalEndlessGame.UI
 
         private void OnValidate()
         {
-            if (ammoComponent is null)
+            if (ammoComponent == null)
             {
                 ammoComponent = GetComponentInChildren<AmmoUI>();
             }
