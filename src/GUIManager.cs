@@ -46,7 +46,10 @@ namespace RenraTro.SurvivalEndlessGame
                     // Shown and counted down from TimeTillWaveStart when a wave is prepared, then
                     // hidden when it starts.
                     SetWaveCountdownVisible(true);
-                    waveCountdown.InitiateCountdown(MMSingleton<EndlessGameMode>.Instance.WaveManager.TimeTillWaveStart);
+                    if (waveCountdown != null)
+                    {
+                        waveCountdown.InitiateCountdown(MMSingleton<EndlessGameMode>.Instance.WaveManager.TimeTillWaveStart);
+                    }
                     break;
                 case "WaveStarted":
                     SetWaveCountdownVisible(false);

@@ -34,6 +34,8 @@ public class GameplayTests : MMEventListener<CharacterStaminaEvent>
     [Fact]
     public void WaveHudCountsDownAndShowsTheNextWave()
     {
+        // A HUD left without its optional countdown ignores the wave events.
+        new GameObject("BareHud").Add<RenraTro.SurvivalEndlessGame.GUIManager>();
         Host.Frame();
         Assert.Equal("1", WaveLabel.text);
         Assert.Equal("Starts in 3", CountdownLabel.text);
