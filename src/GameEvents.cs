@@ -6,6 +6,6 @@ namespace RenraTro.SurvivalEndlessGame
         public const string WaveStartedEventName = "WaveStarted";
         public const string WaveSurvivedEventName = "WaveSurvived";
         public const string EnemyDiedEventName = "EnemyDied";
-        public const string MoneyChangedEventName = "EnemyDied";
+        public const string MoneyChangedEventName = "MoneyChanged";
     }
 }
