@@ -42,7 +42,7 @@ namespace RenraTro.SurvivalEndlessGame
         {
             switch (eventType.EventName)
             {
-                case "WavePrepared":
+                case GameEvents.WavePreparedEventName:
                     // Shown and counted down from TimeTillWaveStart when a wave is prepared, then
                     // hidden when it starts.
                     SetWaveCountdownVisible(true);
@@ -51,7 +51,7 @@ namespace RenraTro.SurvivalEndlessGame
                         waveCountdown.InitiateCountdown(MMSingleton<EndlessGameMode>.Instance.WaveManager.TimeTillWaveStart);
                     }
                     break;
-                case "WaveStarted":
+                case GameEvents.WaveStartedEventName:
                     SetWaveCountdownVisible(false);
                     break;
             }

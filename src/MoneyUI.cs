@@ -24,7 +24,7 @@ namespace RenraTro.SurvivalEndlessGame
             {
                 // Refreshed only on EnemyDied, so money changed by other events shows at the next
                 // enemy death.
-                case "EnemyDied":
+                case GameEvents.EnemyDiedEventName:
                     valueLabel.text = MMSingleton<EndlessGameMode>.Instance.Money.ToString();
                     break;
             }
