@@ -54,11 +54,11 @@ namespace RenraTro.SurvivalEndlessGame.UI
             UpdateWeaponIcon(loadoutState.Slot.Weapon);
 
             // Next weapon slot
-            foreach(var weapon in loadoutEvent.TargetLoadout.GetAllWeaponSlots())
+            foreach(var slot in loadoutEvent.TargetLoadout.GetAllWeaponSlots())
             {
-                if (weapon.IsEquipped || weapon.Weapon == null) continue;
+                if (slot.IsEquipped || slot.Weapon == null) continue;
 
-                weaponSlot.SetRepresentedWeapon(weapon);
+                weaponSlot.SetRepresentedWeapon(slot);
                 return;
             }
         }
