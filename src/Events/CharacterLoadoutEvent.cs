@@ -19,18 +19,18 @@ namespace RenraTro.SurvivalEndlessGame.Events
         public CharacterLoadoutEventTypes EventType;
         static CharacterLoadoutEvent e;
 
-        public CharacterLoadoutEvent(CharacterLoadout character, LoadoutState loadoutState,
+        public CharacterLoadoutEvent(CharacterLoadout targetLoadout, LoadoutState loadoutState,
             CharacterLoadoutEventTypes eventType)
         {
-            TargetLoadout = character;
+            TargetLoadout = targetLoadout;
             LoadoutState = loadoutState;
             EventType = eventType;
         }
 
-        public static void Trigger(CharacterLoadout character, LoadoutState loadoutState,
+        public static void Trigger(CharacterLoadout targetLoadout, LoadoutState loadoutState,
             CharacterLoadoutEventTypes eventType)
         {
-            e.TargetLoadout = character;
+            e.TargetLoadout = targetLoadout;
             e.LoadoutState = loadoutState;
             e.EventType = eventType;
 

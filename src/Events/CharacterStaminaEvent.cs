@@ -9,16 +9,16 @@ namespace RenraTro.SurvivalEndlessGame.Events
         public CharacterStaminaEventTypes EventType;
         static CharacterStaminaEvent e;
 
-        public CharacterStaminaEvent(CharacterStamina character, float changeAmount, CharacterStaminaEventTypes eventType)
+        public CharacterStaminaEvent(CharacterStamina targetStamina, float changeAmount, CharacterStaminaEventTypes eventType)
         {
-            TargetStamina = character;
+            TargetStamina = targetStamina;
             ChangeAmount = changeAmount;
             EventType = eventType;
         }
 
-        public static void Trigger(CharacterStamina character, float value, CharacterStaminaEventTypes eventType)
+        public static void Trigger(CharacterStamina targetStamina, float value, CharacterStaminaEventTypes eventType)
         {
-            e.TargetStamina = character;
+            e.TargetStamina = targetStamina;
             e.ChangeAmount = value;
             e.EventType = eventType;
             
